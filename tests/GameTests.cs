@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GameTests
+{
+    [Theory, InlineData(3), InlineData(1)]
+    public void StartLogsTheDisplaysAndTheGroundThenTheFirstBlockFallsAt2s(int displays)
+    {
+        var spawn = Play.Load(displays);
+        Assert.Contains("displays connected: " + displays, Play.Log.ToString());
+        Assert.All(Display.displays.Skip(1), d => Assert.True(d.active));
+        Assert.Contains("Ground: (0.00, 4.80, 0.00)", Play.Log.ToString());
+        Play.Run(1.96f);
+        Assert.Null(spawn.currentPezzo);
+        Play.Run(0.04f);
+        Assert.NotNull(spawn.currentPezzo);
+    }
+
+    [Fact]
+    public void BlocksFallOneAtATimeFromHeight20WithTheirMaterialsLevelByLevelEachLevelWhole()
+    {
+        var spawn = Play.Load();
+        var blocks = new List<GameObject>();
+        Play.RunUntil(() =>
+        {
+            var block = spawn.currentPezzo?.BlockPrefab;
+            if (block != null && !blocks.Contains(block))
+            {
+                Assert.Equal(20, block.transform.position.y);
+                Assert.All(blocks, landed => Assert.True(landed.GetComponent<Movement>().haveIToSpawn() && landed.GetComponent<Movement>().collisionSound.isPlaying));
+                blocks.Add(block);
+            }
+            return spawn.UIP1.activeSelf;
+        });
+        var b = spawn.build;
+        var materials = blocks.Select(block => block.GetComponent<Renderer>().material).ToList();
+        Assert.Equal(new[] { b.purple, b.purple, b.blue, b.red, b.yellow, b.green }.OrderBy(m => m.GetHashCode()), materials.Take(6).OrderBy(m => m.GetHashCode()));
+        Assert.Equal(new[] { b.blue }, materials.Skip(6));
+    }
+
+    [Fact]
+    public void SixSecondsAfterTheLastBlockLandsThePanelsShowAndTheScoreIsLoggedWithOrWithoutCom3()
+    {
+        File.Delete("COM3");
+        var spawn = Play.Load();
+        Play.RunUntil(() => spawn.currentPezzo != null);
+        Play.RunUntil(() => spawn.currentPezzo == null);
+        Play.Run(5.96f);
+        Assert.False(spawn.UIP1.activeSelf || spawn.UIP2.activeSelf);
+        Play.Run(0.04f);
+        Assert.True(spawn.UIP1.activeSelf && spawn.UIP2.activeSelf);
+        Assert.Contains("\n" + spawn.build.getScore() + "\n", Play.Log.ToString());
+    }
+
+    [Fact]
+    public void AOnTheGameOverScreenStartsANewGame()
+    {
+        var spawn = Play.Load();
+        Play.RunUntil(() => spawn.UIP1.activeSelf);
+        Input.Press("Fire1");
+        Play.Run(2.04f);
+        Assert.DoesNotContain(spawn.gameObject, Engine.objects);
+        Assert.NotNull(Lvl_1.spawn.currentPezzo);
+    }
+}
