@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -64,5 +66,39 @@ public class GameTests
         Play.Run(2.04f);
         Assert.DoesNotContain(spawn.gameObject, Engine.objects);
         Assert.NotNull(Lvl_1.spawn.currentPezzo);
+    }
+}
+
+public class ArduinoTests
+{
+    // A whole game, holding the stick, with stubs/arduino on COM3: what arrived there, and the score.
+    static (List<string> lines, float score) Game(float horizontal)
+    {
+        File.Delete("COM3");
+        var lines = new List<string>();
+        using var arduino = Process.Start(new ProcessStartInfo("bash", "../../../../stubs/arduino") { RedirectStandardOutput = true });
+        arduino.OutputDataReceived += (_, e) => { lock (lines) if (e.Data != null) lines.Add(e.Data); };
+        arduino.BeginOutputReadLine();
+        SpinWait.SpinUntil(() => File.Exists("COM3"), 5000);
+        var spawn = Play.Load();
+        Input.SetAxis("Horizontal", horizontal);
+        Play.RunUntil(() => spawn.UIP1.activeSelf);
+        SpinWait.SpinUntil(() => lines.Count == 8, 5000);
+        arduino.Kill();
+        return (lines, spawn.build.getScore());
+    }
+
+    [Fact]
+    public void AGameSendsItsSevenColourLettersThenTheScore()
+    {
+        var (lines, score) = Game(0);
+        Assert.Equal("BGPPRY", string.Concat(lines.Take(6).Order()));
+        Assert.Equal(new[] { "B", "0" + (int)(60 - System.Math.Min(score * 1.7f, 60)) }, lines.Skip(6));
+    }
+
+    [Fact]
+    public void BlocksFarFromTheirSpotsSend00()
+    {
+        Assert.Equal("00", Game(1).lines[7]);
     }
 }
