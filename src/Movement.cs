@@ -29,6 +29,7 @@ public class Movement : MonoBehaviour
         trn = GetComponent<Transform>();
         rb = GetComponent<Rigidbody>();
         lastY = spawner.initY;
+        x = trn.position.x; z = trn.position.z;
     }
 
     void Update()

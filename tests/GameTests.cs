@@ -102,3 +102,43 @@ public class ArduinoTests
         Assert.Equal("00", Game(1).lines[7]);
     }
 }
+
+public class SteeringTests
+{
+    // The first block, in the step it spawns.
+    static Movement Falling()
+    {
+        var spawn = Play.Load();
+        Play.RunUntil(() => spawn.currentPezzo != null);
+        return spawn.currentPezzo.BlockPrefab.GetComponent<Movement>();
+    }
+
+    // Within the threshold no stick moves it: it falls straight down from where it spawned.
+    [Theory, InlineData(0.5f, 1), InlineData(0.1f, 0)]
+    public void AStickBeyondTheThresholdMovesTheBlockByVelTimesDtTimesTheStick(float stick, int moves)
+    {
+        var movement = Falling();
+        var spawned = movement.transform.position;
+        movement.controlsThreshold = 0.2f;
+        Input.SetAxis("Horizontal", stick);
+        Input.SetAxis("Vertical", -stick);
+        Play.Run(0.04f);
+        var now = movement.transform.position;
+        Assert.Equal(spawned.x + moves * movement.xVel * Time.deltaTime * stick, now.x, 5);
+        Assert.Equal(spawned.z - moves * movement.zVel * Time.deltaTime * stick, now.z, 5);
+        Assert.True(now.y < spawned.y);
+    }
+
+    [Fact]
+    public void ATurnsTheBlock90DegreesAboutZAndBAboutX()
+    {
+        var renderer = Falling().GetComponent<Renderer>();
+        var size = renderer.size;
+        Input.Press("Fire1");
+        Play.Run(0.04f);
+        Assert.Equal(new Vector3(size.y, size.x, size.z).ToString(), renderer.bounds.size.ToString());
+        Input.Press("Fire2");
+        Play.Run(0.04f);
+        Assert.Equal(new Vector3(size.y, size.z, size.x).ToString(), renderer.bounds.size.ToString());
+    }
+}
