@@ -19,6 +19,11 @@ public class ArduinoOwner : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        stream.Close();
+    }
+
     void Start()
     {
 

@@ -16,11 +16,11 @@ public class gameOverLogic : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        RestartScene();
     }
     public void sendScore(Building build)
     {
-        restartButton.onClick.AddListener(() => RestartScene());
+        restartButton.onClick.AddListener(() => SceneManager.LoadScene("Lvl_1"));
         float Score = build.getScore();
         Debug.Log(Score);
         Score *= 1.7f;

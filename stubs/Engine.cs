@@ -12,7 +12,7 @@ public static class Engine
     internal const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     public static readonly List<GameObject> objects = new();
     internal static readonly List<(MonoBehaviour behaviour, string method, int due)> invokes = new();
-    static readonly HashSet<MonoBehaviour> awoken = new(), started = new();
+    internal static readonly HashSet<MonoBehaviour> awoken = new(), started = new();
     static readonly HashSet<(GameObject, GameObject)> touching = new();
     public static int frame { get; private set; }
 
@@ -26,8 +26,6 @@ public static class Engine
         live.ForEach(b => b.Send("FixedUpdate"));
         Simulate();
         live.ForEach(b => b.Send("Update"));
-        // The joystick's A is also Submit, which clicks the buttons on screen.
-        if (Input.GetButtonDown("Fire1")) Behaviours().OfType<UI.Button>().SelectMany(b => b.onClick).ToList().ForEach(call => call());
         foreach (var call in invokes.Where(c => c.due <= frame).ToList())
         {
             invokes.Remove(call);

@@ -31,6 +31,8 @@ namespace UnityEngine.SceneManagement
         internal static void LoadPending()
         {
             if (pending == null) return;
+            foreach (var b in Engine.awoken) b.Send("OnDestroy");
+            Engine.awoken.Clear();
             Engine.objects.Clear();
             Engine.invokes.Clear();
             scenes[pending]();

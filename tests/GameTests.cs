@@ -46,7 +46,6 @@ public class GameTests
     [Fact]
     public void SixSecondsAfterTheLastBlockLandsThePanelsShowAndTheScoreIsLoggedWithOrWithoutCom3()
     {
-        File.Delete("COM3");
         var spawn = Play.Load();
         Play.RunUntil(() => spawn.currentPezzo != null);
         Play.RunUntil(() => spawn.currentPezzo == null);
@@ -57,22 +56,23 @@ public class GameTests
         Assert.Contains("\n" + spawn.build.getScore() + "\n", Play.Log.ToString());
     }
 
-    [Fact]
-    public void AOnTheGameOverScreenStartsANewGame()
+    [Theory, InlineData(false), InlineData(true)]
+    public void AOrAClickOnTheGameOverScreenStartsANewGameAndFreesCom3(bool click)
     {
-        var spawn = Play.Load();
-        Play.RunUntil(() => spawn.UIP1.activeSelf);
-        Input.Press("Fire1");
+        ArduinoTests.Game(0);
+        var spawn = Lvl_1.spawn;
+        if (click) spawn.UIP1.GetComponent<UnityEngine.UI.Button>().onClick.ForEach(call => call()); else Input.Press("Fire1");
         Play.Run(2.04f);
         Assert.DoesNotContain(spawn.gameObject, Engine.objects);
         Assert.NotNull(Lvl_1.spawn.currentPezzo);
+        Assert.DoesNotContain(new FileInfo("COM3").LinkTarget + " (deleted)", Directory.GetFiles("/proc/self/fd").Select(fd => new FileInfo(fd).LinkTarget));
     }
 }
 
 public class ArduinoTests
 {
-    // A whole game, holding the stick, with stubs/arduino on COM3: what arrived there, and the score.
-    static (List<string> lines, float score) Game(float horizontal)
+    // A whole game on stubs/arduino, holding the stick.
+    internal static (List<string> lines, float score) Game(float horizontal)
     {
         File.Delete("COM3");
         var lines = new List<string>();
@@ -113,7 +113,7 @@ public class SteeringTests
         return spawn.currentPezzo.BlockPrefab.GetComponent<Movement>();
     }
 
-    // Within the threshold no stick moves it: it falls straight down from where it spawned.
+    // Within the threshold it falls straight down.
     [Theory, InlineData(0.5f, 1), InlineData(0.1f, 0)]
     public void AStickBeyondTheThresholdMovesTheBlockByVelTimesDtTimesTheStick(float stick, int moves)
     {
