@@ -10,16 +10,13 @@ public class HPContainer
     private int currentLevel = 0;
     public HPContainer(Building building)
     {
-        List<List<Pezzo>> buildingLevels = building.levels;
-
         this.levels = new List<Stack<Pezzo>>();
 
 
-        foreach (List<Pezzo> level in buildingLevels)
+        foreach (List<Pezzo> level in building.levels)
         {
             level.Shuffle();
-            Stack<Pezzo> stck = new Stack<Pezzo>(level);
-            this.levels.Add(stck);
+            this.levels.Add(new Stack<Pezzo>(level));
         }
     }
 

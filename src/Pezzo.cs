@@ -22,8 +22,7 @@ public class Pezzo
     {
 
         BlockPrefab = MonoBehaviour.Instantiate(BlockPrefab, new Vector3(Random.Range(-4.5f, 4.5f), spawner.initY, Random.Range(-4.5f, 4.5f)), Quaternion.identity);
-        var render = BlockPrefab.GetComponent<Renderer>();
-        render.material = material;
+        BlockPrefab.GetComponent<Renderer>().material = material;
         arduino.WriteToArduino(color);
 
     }
@@ -35,9 +34,8 @@ public class Pezzo
         square += Mathf.Pow(centering.x - centroid.x, 2);
         square += Mathf.Pow(centering.y - centroid.y, 2);
         square += Mathf.Pow(centering.z - centroid.z, 2);
-        float result = Mathf.Sqrt(square);
 
         
-        return result;
+        return Mathf.Sqrt(square);
     }
 }
